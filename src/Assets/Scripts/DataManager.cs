@@ -14,7 +14,7 @@ public class Quiz
 {
     public Question[] questions;
 
-    int categoryID = new int();
+    int categoryID;
     public QuizCategory GetQuizCategory()
     {
         return (QuizCategory)categoryID;
