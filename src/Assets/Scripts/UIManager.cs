@@ -115,21 +115,21 @@ public class UIManager : MonoBehaviour
                 correctnessText.text = correctness.ToString();
                 answerImage.color = Color.green;
 
-                answerText.text = "Your answer: " + answer.ToString();
+                answerText.text = "Your answer: " + answer;
                 correctAnswerText.text = "Correct answer: " + correctAnswer;
                 break;
             case Correctness.skipped:
                 correctnessText.text = correctness.ToString();
                 answerImage.color = Color.gray;
 
-                answerText.text = "Your answer: " + answer.ToString();
+                answerText.text = "Your answer: " + answer;
                 correctAnswerText.text = "Correct answer: " + correctAnswer;
                 break;
             case Correctness.wrong:
                 correctnessText.text = correctness.ToString();
                 answerImage.color = Color.red;
 
-                answerText.text = "Your answer: " + answer.ToString();
+                answerText.text = "Your answer: " + answer;
                 correctAnswerText.text = "Correct answer: " + correctAnswer;
                 break;
 
